@@ -42,7 +42,7 @@ public class menuLogic : MonoBehaviour {
 			for(int index = 0; index < imageSet.Length; index++) {
 				// Planes are stacked 1.2 units apart going down, e.g. index 3 sits 3.6 below
 				// startPlane.
-				planeSet[index] = (GameObject)Instantiate(startPlane,(startPlane.transform.position + new Vector3(0,(index * -1) * 1.2f, 0)),startPlane.transform.rotation);
+				planeSet[index] = (GameObject)Instantiate(startPlane,(startPlane.transform.position + new Vector3(0,-index * 1.2f, 0)),startPlane.transform.rotation);
 				
 				// sets each plane image and parent
 				planeSet[index].renderer.material.mainTexture = imageSet[index];
