@@ -79,9 +79,9 @@ public class menuLogic : MonoBehaviour {
 		// Alpha is capped at 0.5, so a currentFade of 1 starts at 0.5. At -0.15 per second it
 		// reaches 0 after about 3.3 s, which fits inside the 4 s wait.
 		currentFade = Mathf.Clamp(currentFade + fadeSpeed * Time.deltaTime, 0.0f,0.5f);
-		Color fadeColor = guiBlack.guiTexture.color;
+		Color fadeColor = guiBlack.color;
 		fadeColor.a = currentFade;
-		guiBlack.guiTexture.color = fadeColor;
+		guiBlack.color = fadeColor;
 		}
 		
 		// handle user input
